@@ -50,6 +50,7 @@ public class GameManager : MonoBehaviour
         {
             // The list for player i must be non-empty here, or indexing it fails.
             GameObject player = Instantiate(players[i], freePositionsForObjectivesOrPlayers[i][UnityEngine.Random.Range(0, freePositionsForObjectivesOrPlayers[i].Count)], Quaternion.identity);
+            players[i] = player;
             Debug.Log(player.transform.rotation);
             PlayerManager playerManager = player.GetComponent<PlayerManager>();
             playerManager.gameManagerObject = gameObject;

@@ -110,4 +110,38 @@ public class PlayTests
         Assert.Equal("Item 3 1/1", game.p1Item2.text);
         Assert.Equal("Player 1 won the game", Find<EndMenu>().winText.text);
     }
+
+    [Fact]
+    public void TheEnemyChasesPlayer1ThenTheLeaderOrTheNearestAndItsTouchKills()
+    {
+        Game();
+        Transform enemy = Find<Enemy>().transform;
+        PlayerManager one = Player(1), two = Player(2);
+        GameManager manager = Find<GameManager>();
+
+        enemy.position = one.transform.position + new Vector3(3, 4, 0);
+        Run("wait 10");
+        Assert.Equal(4.5f, Vector3.Distance(enemy.position, one.transform.position), 3);
+
+        manager.scores[1] = 2;
+        enemy.position = two.transform.position + new Vector3(3, 4, 0);
+        Run("wait 10");
+        Assert.Equal(4.5f, Vector3.Distance(enemy.position, two.transform.position), 3);
+
+        // Two non-zero scores: the nearest player.
+        manager.scores[0] = 2;
+        manager.scores[1] = 3;
+        enemy.position = one.transform.position + new Vector3(-3, -4, 0);
+        PlayerManager nearest = new[] { one, two }.OrderBy(p => Vector3.Distance(enemy.position, p.transform.position)).First();
+        float before = Vector3.Distance(enemy.position, nearest.transform.position);
+        Run("wait 10");
+        Assert.Equal(before - 0.5f, Vector3.Distance(enemy.position, nearest.transform.position), 3);
+
+        manager.scores[0] = 0;
+        manager.scores[1] = 2;
+        two.isAlive = true;
+        enemy.position = two.transform.position + new Vector3(2, 0, 0);
+        Run("wait 30");
+        Assert.False(two.isAlive);
+    }
 }
