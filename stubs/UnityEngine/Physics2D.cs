@@ -91,11 +91,12 @@ namespace UnityEngine
 
         // Each body against every other collider: an overlap that is new sends the enter messages, and a
         // body that still overlaps a solid collider goes back to where it stood at the start of the frame.
+        // A body made during the frame, before its Start, waits for the next one.
         internal static void Step()
         {
             List<Collider2D> colliders = Colliders().ToList();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Collider2D body in Bodies())
+            foreach (Collider2D body in Bodies().Where(b => starts.ContainsKey(b.transform)))
             {
                 foreach (Collider2D other in colliders)
                 {
@@ -113,8 +114,10 @@ namespace UnityEngine
                         Host.SendAll(other.gameObject, "OnCollisionEnter2D", new Collision2D(body.gameObject));
                     }
                 }
-                bool blocked = !body.isTrigger && colliders.Any(other => !ReferenceEquals(other.gameObject, body.gameObject) && !other.isTrigger && !ignored.Contains((body, other)) && body.Overlaps(other));
-                if (blocked && starts.TryGetValue(body.transform, out Vector3 start)) body.transform.position = start;
+                if (!body.isTrigger && colliders.Any(other => !ReferenceEquals(other.gameObject, body.gameObject) && !other.isTrigger && !ignored.Contains((body, other)) && body.Overlaps(other)))
+                {
+                    body.transform.position = starts[body.transform];
+                }
             }
             touching = now;
         }
