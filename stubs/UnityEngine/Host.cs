@@ -103,6 +103,9 @@ namespace UnityEngine
             Input.pressed.Clear();
         }
 
+        // The components of type T on the active objects in the scenes, in creation order.
+        internal static IEnumerable<T> Active<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+
         static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
         static bool Running(MonoBehaviour b) => b.awoken && b.enabled && b.gameObject.activeInHierarchy;

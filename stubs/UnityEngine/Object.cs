@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).keep = true;
 
-        public static T FindObjectOfType<T>() where T : Object => Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Host.Active<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object

@@ -40,7 +40,7 @@ namespace UnityEngine
     {
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-        static readonly Dictionary<Transform, Vector3> starts = new Dictionary<Transform, Vector3>();
+        static readonly Dictionary<Collider2D, Vector3> starts = new Dictionary<Collider2D, Vector3>();
 
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2)
         {
@@ -54,7 +54,7 @@ namespace UnityEngine
             Vector3 d = ((Vector3)direction).normalized;
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = float.MaxValue;
-            foreach (Collider2D c in Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+            foreach (Collider2D c in Host.Active<Collider2D>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
             {
                 float[] from = { origin.x, origin.y }, along = { d.x, d.y }, centre = { c.transform.position.x, c.transform.position.y }, half = { c.size.x / 2, c.size.y / 2 };
                 float enter = 0, exit = distance;
@@ -79,14 +79,11 @@ namespace UnityEngine
             return hit;
         }
 
-        static IEnumerable<Collider2D> Colliders() => Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider2D>();
-
-        static List<Collider2D> Bodies() => Colliders().Where(c => c.GetComponent<Rigidbody2D>() != null).ToList();
-
+        // The bodies, and where each stands at the start of the frame.
         internal static void BeginFrame()
         {
             starts.Clear();
-            foreach (Collider2D body in Bodies()) starts[body.transform] = body.transform.position;
+            foreach (Collider2D body in Host.Active<Collider2D>().Where(c => c.GetComponent<Rigidbody2D>() != null)) starts[body] = body.transform.position;
         }
 
         // Each body against every other collider: an overlap that is new sends the enter messages, and a
@@ -94,10 +91,11 @@ namespace UnityEngine
         // A body made during the frame, before its Start, waits for the next one.
         internal static void Step()
         {
-            List<Collider2D> colliders = Colliders().ToList();
+            List<Collider2D> colliders = Host.Active<Collider2D>().ToList();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Collider2D body in Bodies().Where(b => starts.ContainsKey(b.transform)))
+            foreach ((Collider2D body, Vector3 start) in starts)
             {
+                if (!body.gameObject.activeInHierarchy) continue;
                 foreach (Collider2D other in colliders)
                 {
                     if (ReferenceEquals(other.gameObject, body.gameObject) || ignored.Contains((body, other)) || now.Contains((other, body)) || !body.Overlaps(other)) continue;
@@ -116,7 +114,7 @@ namespace UnityEngine
                 }
                 if (!body.isTrigger && colliders.Any(other => !ReferenceEquals(other.gameObject, body.gameObject) && !other.isTrigger && !ignored.Contains((body, other)) && body.Overlaps(other)))
                 {
-                    body.transform.position = starts[body.transform];
+                    body.transform.position = start;
                 }
             }
             touching = now;
