@@ -34,15 +34,13 @@ public class Enemy : MonoBehaviour
 
             if (maxscore < score)
             {
-                if (maxscore != 0)
-                {
-                    egalites = true;
-                }
-                else
-                {
-                    maxscore = score;
-                    maxindex = i; ;
-                }
+                maxscore = score;
+                maxindex = i; ;
+                egalites = false;
+            }
+            else if (maxscore == score && maxscore != 0)
+            {
+                egalites = true;
             }
         }
 

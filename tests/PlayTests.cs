@@ -128,14 +128,17 @@ public class PlayTests
         Run("wait 10");
         Assert.Equal(4.5f, Vector3.Distance(enemy.position, two.transform.position), 3);
 
-        // Two non-zero scores: the nearest player.
+        // The leader, though player 1 is nearer; a tie, the nearest player.
         manager.scores[0] = 2;
         manager.scores[1] = 3;
-        enemy.position = one.transform.position + new Vector3(-3, -4, 0);
-        PlayerManager nearest = new[] { one, two }.OrderBy(p => Vector3.Distance(enemy.position, p.transform.position)).First();
-        float before = Vector3.Distance(enemy.position, nearest.transform.position);
+        two.transform.position = one.transform.position + new Vector3(4, 0, 0);
+        enemy.position = one.transform.position + new Vector3(1, 0, 0);
         Run("wait 10");
-        Assert.Equal(before - 0.5f, Vector3.Distance(enemy.position, nearest.transform.position), 3);
+        Assert.Equal(2.5f, Vector3.Distance(enemy.position, two.transform.position), 3);
+        manager.scores[1] = 2;
+        enemy.position = one.transform.position + new Vector3(3, 0, 0);
+        Run("wait 10");
+        Assert.Equal(0.5f, Vector3.Distance(enemy.position, two.transform.position), 3);
 
         manager.scores[0] = 0;
         manager.scores[1] = 2;
