@@ -82,7 +82,7 @@ public class ItemsManager : MonoBehaviour
         // activate the result.
         if (bonuses.Count == 0)
         {
-            gameObject = Instantiate(prefabsObjectives[id].gameObjects[bonusId]);
+            gameObject = Instantiate(prefabsBonuses[id].gameObjects[bonusId]);
             gameObject.SetActive(false);
         }
         else

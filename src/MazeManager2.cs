@@ -330,7 +330,7 @@ public class MazeManager2 : MonoBehaviour
                 bool condDiagNeg = (j-i == size-1);
                 
                 
-                if (condHauteurPos|condLargeurPos| condBasNeg| condLargeurNeg | condDiagPos | condDiagNeg)
+                if ((condHauteurPos|condLargeurPos| condBasNeg| condLargeurNeg | condDiagPos | condDiagNeg) && Mathf.Abs(i - j) < size)
                 {
                     GameObject o = Instantiate(casetest);
                     float x = i - j / 2f;
