@@ -91,6 +91,7 @@ public class MusicClass : MonoBehaviour
 
     public void DiminueVolume()
     {
+        StopAllCoroutines();
         // Fades to a fifth of the saved level, e.g. 0.5 down to 0.1 in steps of 0.02.
         StartCoroutine(SmoothDecrease(audioGrave, volumeGrave / 5));
         StartCoroutine(SmoothDecrease(audioAigu, volumeAigu / 5));
@@ -121,6 +122,7 @@ public class MusicClass : MonoBehaviour
 
     public void RestoreVolume()
     {
+        StopAllCoroutines();
         StartCoroutine(SmoothIncrease(audioGrave, volumeGrave));
         StartCoroutine(SmoothIncrease(audioAigu, volumeAigu));
         

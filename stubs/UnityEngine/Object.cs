@@ -115,6 +115,8 @@ namespace UnityEngine
             if (routine.MoveNext()) Host.routines.Add((this, routine));
         }
 
+        public void StopAllCoroutines() => Host.routines.RemoveAll(r => r.owner == this);
+
         internal override Component Copy()
         {
             MonoBehaviour copy = (MonoBehaviour)base.Copy();
