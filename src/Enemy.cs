@@ -35,7 +35,7 @@ public class Enemy : MonoBehaviour
             if (maxscore < score)
             {
                 maxscore = score;
-                maxindex = i; ;
+                maxindex = i;
                 egalites = false;
             }
             else if (maxscore == score && maxscore != 0)

@@ -36,7 +36,7 @@ public class MazeManager2 : MonoBehaviour
         show();
         long outputF = DateTimeOffset.Now.ToUnixTimeMilliseconds();
         
-        Debug.Log("time ms :"+(outputF-outputD));;
+        Debug.Log("time ms :"+(outputF-outputD));
         
     }
 

@@ -118,7 +118,7 @@ public class PlayerManager : MonoBehaviour
             transform.Translate(new Vector2(0, speed * Time.deltaTime));
             animatorSpeed= speed;
             transform.GetChild(1).gameObject.GetComponent<Light>().enabled = false;
-            transform.GetChild(0).gameObject.GetComponent<Light>().enabled = true; ;
+            transform.GetChild(0).gameObject.GetComponent<Light>().enabled = true;
 
         } 
        
@@ -197,7 +197,7 @@ public class PlayerManager : MonoBehaviour
         {
             // speed
             case (1):
-                speed *= (float)1.5;
+                speed *= 1.5f;
                 break;
             // vision
             case (2):
