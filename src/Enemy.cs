@@ -50,8 +50,8 @@ public class Enemy : MonoBehaviour
             float mindist = 1000;
             for (int i = 0; i < GameManager.Instance.players.Count; i++)
             {
-                GameObject j = GameManager.Instance.players[i];
-                float dist = Vector3.Distance(transform.position, j.transform.position);
+                GameObject player = GameManager.Instance.players[i];
+                float dist = Vector3.Distance(transform.position, player.transform.position);
                 if (dist < mindist)
                 {
                     mindist = dist;

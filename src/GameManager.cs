@@ -109,16 +109,16 @@ public class GameManager : MonoBehaviour
         if (hit.collider != null)
         {
           // The position is saved before Destroy so the replacement lands on the same spot.
-          Vector3 tmp= hit.collider.gameObject.transform.position;
+          Vector3 wallPosition= hit.collider.gameObject.transform.position;
             Destroy(hit.collider.gameObject);
             if (mazeManager.mode == 0)
             {
              // playerId is 1-based, hence the -1 index.
-             Instantiate(mazeManager.casetestsRect[playerId-1], tmp, Quaternion.identity);
+             Instantiate(mazeManager.casetestsRect[playerId-1], wallPosition, Quaternion.identity);
             }
             if (mazeManager.mode == 1)
             {
-                Instantiate(mazeManager.casetestsHexa[playerId-1], tmp, Quaternion.identity);
+                Instantiate(mazeManager.casetestsHexa[playerId-1], wallPosition, Quaternion.identity);
             }
         }
     }

@@ -121,21 +121,21 @@ public class MazeManager : MonoBehaviour
     /// </summary>
     private void updateRectMaze()
     {
-        List<(int, int)> l = new List<(int, int)>(); 
+        List<(int, int)> tiles = new List<(int, int)>(); 
         for (int i = 0; i < width; i++)
         {
             for (int j = 0; j < height; j++)
             {
-                l.Add((i,j));
+                tiles.Add((i,j));
             }
         }
 
         // Sorting on random keys gives a shuffle; each cell is still visited exactly once.
-        l = l.OrderBy(x => rnd.Next()).ToList();
+        tiles = tiles.OrderBy(x => rnd.Next()).ToList();
 
-        for (int i = 0; i < l.Count; i++)
+        for (int i = 0; i < tiles.Count; i++)
         {
-            updateRectTile(l[i]);
+            updateRectTile(tiles[i]);
         }
     }
 

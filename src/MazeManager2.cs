@@ -31,12 +31,12 @@ public class MazeManager2 : MonoBehaviour
     void Start()
     {
         // Measures generation plus display time in milliseconds for the log.
-        long outputD = DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        long startTime = DateTimeOffset.Now.ToUnixTimeMilliseconds();
         initialize();
         show();
-        long outputF = DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        long endTime = DateTimeOffset.Now.ToUnixTimeMilliseconds();
         
-        Debug.Log("time ms :"+(outputF-outputD));
+        Debug.Log("time ms :"+(endTime-startTime));
         
     }
 

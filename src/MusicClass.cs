@@ -31,11 +31,11 @@ public class MusicClass : MonoBehaviour
         DontDestroyOnLoad(transform.gameObject);
 
         // Needs at least three AudioSources, in the order audioAigu, audioGrave, pickUpItem.
-        AudioSource[] tmp = GetComponents<AudioSource>();
+        AudioSource[] sources = GetComponents<AudioSource>();
 
-        audioAigu = tmp[0];
-        audioGrave = tmp[1];
-        pickUpItem = tmp[2];
+        audioAigu = sources[0];
+        audioGrave = sources[1];
+        pickUpItem = sources[2];
 
         // The starting volumes are saved as the levels RestoreVolume fades back to.
         volumeAigu = audioAigu.volume;

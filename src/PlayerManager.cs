@@ -169,7 +169,7 @@ public class PlayerManager : MonoBehaviour
                     GameObject.FindGameObjectWithTag("Music").GetComponent<MusicClass>().PlayPickUpItem();
                     // Destroy takes effect at the end of the frame, so objectif.type is still
                     // readable below. Goal runs last because it may load the end scene.
-                    ApplieEffect(objectif.type);
+                    ApplyEffect(objectif.type);
                     Destroy(other.gameObject);
                     Game.Instance.setText(objectif.type, id);
                     gameManager.Goal(id, 1);
@@ -191,7 +191,7 @@ public class PlayerManager : MonoBehaviour
     /// Type 1 scales speed by 1.5 per pickup (50 → 75 → 112.5), type 2 widens vision by 20, type 3
     /// cuts the cooldown by 2 seconds (10 → 8); other types do nothing.
     /// </summary>
-    private void ApplieEffect(int bonus_type)
+    private void ApplyEffect(int bonus_type)
     {
         switch (bonus_type)
         {
