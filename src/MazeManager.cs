@@ -494,10 +494,8 @@ public class MazeManager : MonoBehaviour
     {
         for (int i = 0; i < width; i++)
         {
-            string text = "";
             for (int j = 0; j < height; j++)
             {
-                text += Maze[i,j].ToString();
                 GameObject o = Instantiate(caseRecttest);
                 o.transform.position = new Vector3(i, j, 0);
                 if (Maze[i,j] == 1)
@@ -557,13 +555,10 @@ public class MazeManager : MonoBehaviour
             }
         }
         if (mode==1) {
-            string text = " ";
             for (int i = 0; i < 2*size-1; i++)
             {
-                text = "";
                 for (int j = 0; j < 2*size-1; j++)
                 {
-                    text += Maze[i, j].ToString();
                     if (Mathf.Abs(i - j) < size)
                     {
                         bool condHauteurPos = (j == 2*size - 2);
