@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
         }
         
         mazeManager.initialize();
-        mazeManager.show2();
+        mazeManager.placeTiles();
         
         for (int i = 0; i < players.Count; i++)
         {

@@ -32,7 +32,7 @@ public class MazeManager : MonoBehaviour
     public System.Random rnd;
     
     /// <summary>
-    /// Only 0 and 1 are handled; any other value leaves Maze empty and show2 places nothing.
+    /// Only 0 and 1 are handled; any other value leaves Maze empty and placeTiles places nothing.
     /// </summary>
     public int mode; //0: rectangular maze, 1: hexagonal maze
     
@@ -45,8 +45,8 @@ public class MazeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Must run once before show2. Calling it again subtracts xmin and ymin a second time, so width
-    /// and height keep shrinking.
+    /// Must run once before placeTiles. Calling it again subtracts xmin and ymin a second time, so
+    /// width and height keep shrinking.
     /// </summary>
     public void initialize() {
         // With width 20 and xmin 2, the grid is 18 columns wide.
@@ -513,7 +513,7 @@ public class MazeManager : MonoBehaviour
     /// Places the final tiles. Outer cells get the plain border prefab and are not offered as free
     /// positions. Every inner cell adds its position to the list for its colour.
     /// </summary>
-    public void show2()
+    public void placeTiles()
     {
         if (mode==0) {
             for (int i = 0; i < width; i++)

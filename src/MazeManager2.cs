@@ -314,7 +314,7 @@ public class MazeManager2 : MonoBehaviour
     /// Unlike show, this uses the colour prefabs, puts border prefabs on edge cells and fills
     /// gameManager's free-position lists, which must already exist for each colour.
     /// </summary>
-    public void show2()
+    public void placeTiles()
     {
         for (int i = 0; i < 2*size-1; i++)
         {
